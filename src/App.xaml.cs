@@ -2,8 +2,6 @@ namespace TreeViewDNDWithRia {
     using System;
     using System.Windows;
     using System.Windows.Controls;
-    using System.Windows.Ink;
-    using System.Windows.Media.Animation;
 
     public partial class App : Application {
 

@@ -6,8 +6,6 @@ namespace TreeViewDNDWithRia.ViewModels
     using System.ServiceModel.DomainServices.Client.ApplicationServices;
     using System.Windows;
     using System.Windows.Controls;
-    using System.Windows.Ink;
-    using System.Windows.Media.Animation;
     using Telerik.Windows.Controls;
     using TreeViewDNDWithRia.Web;
 
