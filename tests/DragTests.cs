@@ -17,6 +17,12 @@ namespace Tests
             Assert.Contains("Condiments:Chai,Aniseed Syrup,Chef Anton's Cajun Seasoning", restarted);
             Assert.Contains("Produce:Konbu,Tofu,Manjimup Dried Apples", restarted);
             Assert.Contains("Seafood:Ikura", restarted);
+
+            // Back to where it came from, then once more to a category it has left.
+            Assert.Equal("moved; drag tooltip Visible", run.Drag("Chai", "Beverages", DropPosition.Inside));
+            Assert.Contains("Beverages:Chai,Chang", AppRun.Show(AppRun.TreeOf(run.Start())));
+            Assert.Equal("moved; drag tooltip Visible", run.Drag("Chai", "Condiments", DropPosition.Inside));
+            Assert.Contains("Condiments:Chai,Aniseed Syrup,Chef Anton's Cajun Seasoning", AppRun.Show(AppRun.TreeOf(run.Start())));
         }
 
         [Fact]

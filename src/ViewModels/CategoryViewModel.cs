@@ -82,15 +82,20 @@ namespace TreeViewDNDWithRia.ViewModels
             {
                 var product = e.NewItems[0] as ProductViewModel;
 
-                // A product dropped here still carries its old CategoryID; only a different or
-                // missing ID counts as a move. Only the first new item is handled, so a multi-item
-                // add saves just one.
+                // A product dropped here carries the CategoryID of the category it left; only a
+                // different or missing ID counts as a move. Only the first new item is handled, so a
+                // multi-item add saves just one.
                 if (product.ProductModel.CategoryID == null || product.ProductModel.CategoryID != this.categoryModel.CategoryID)
                 {
                     // The dropped product came from another category's context, so the matching
-                    // instance tracked by this context is the one changed and submitted.
+                    // instance tracked by this context is the one changed and submitted. That
+                    // instance may still hold this category from an earlier stay here, so it first
+                    // takes the product's current category and the move counts as a change.
                     var p = context.Products.Where(x => x.ProductID == product.ProductModel.ProductID).FirstOrDefault();
+                    p.CategoryID = product.ProductModel.CategoryID;
                     p.CategoryID = this.categoryModel.CategoryID;
+                    // The dragged model carries the product's current category to its next drop.
+                    product.ProductModel.CategoryID = this.categoryModel.CategoryID;
                     // Submits asynchronously with no callback, so a failed save is not reported
                     // here.
                     this.context.SubmitChanges();
