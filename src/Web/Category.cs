@@ -202,10 +202,7 @@ namespace TreeViewDNDWithRia.Web
         /// </summary>
         private bool FilterProducts(Product entity)
         {
-            Nullable<int> value = entity.CategoryID;
-            int prototype = this.CategoryID;
-            return ((value.GetValueOrDefault() == prototype) 
-                        && value.HasValue);
+            return (entity.CategoryID == this.CategoryID);
         }
         
         /// <summary>
